@@ -87,9 +87,7 @@ namespace Ixlelin.UserPanel
 		            _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "FORW_CODE";
 
 		            _UID02115AV.ZZPanels["UID02115A", "lookup"] = _UID02115AV.ZZLookup;
-		            // This stores the lookup text, not a column name, under "column", so a later
-		            // ACTIVETAB restores the lookup text as the option value.
-		            _UID02115AV.ZZPanels["UID02115A", "column"] = _UID02115AV.ZZLookup;
+		            _UID02115AV.ZZPanels["UID02115A", "column"] = _UID02115AV.ZZWebOption;
 		        }
 		    }
 		    else if (cDefined_Code == "PICKUP") {
