@@ -7,11 +7,6 @@ namespace Backend.Tests
 {
     public class BrowseTests
     {
-        private static string Show(string code)
-        {
-            return Get("IsPostBack=Y", "Txt_FORWTBM_FORW_CODE=" + code, "ZZEventArgs=EDIT", "ZZEventStatus=VIEW");
-        }
-
         [Fact]
         public void Browse_FirstLastNextPrev()
         {

@@ -91,6 +91,12 @@ namespace Backend.Tests
             return page.ToString();
         }
 
+        /// <summary>The page showing this forwarder in view status.</summary>
+        public static string Show(string code)
+        {
+            return Get("IsPostBack=Y", "Txt_FORWTBM_FORW_CODE=" + code, "ZZEventArgs=EDIT", "ZZEventStatus=VIEW");
+        }
+
         /// <summary>A postback of the page's own fields, as a button sends it, with the fields given changed.</summary>
         public static string Post(string page, string eventArgs, string eventStatus, params string[] changes)
         {
