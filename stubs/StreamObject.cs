@@ -72,7 +72,7 @@ namespace Dot.StreamObject
             string sql = criteria.Sql(values);
             string[] names;
             return Select(sql, out names, values.ToArray())
-                .Select(row => (T)Fill((EntityObject)Activator.CreateInstance(criteria.EntityType), names, row)).ToList();
+                .Select(row => (T)Fill((EntityObject)Activator.CreateInstance(criteria.EntityType), criteria.Map, names, row)).ToList();
         }
 
         public EntityObject RetrieveEntity(CriteriaRetrieve criteria)
@@ -89,7 +89,7 @@ namespace Dot.StreamObject
             string[] names;
             var rows = Select("SELECT * FROM " + table + KeyWhere(table, map, entity, values), out names, values.ToArray());
             entity.Verified = false;
-            if (rows.Count > 0) Fill(entity, names, rows[0]);
+            if (rows.Count > 0) Fill(entity, map, names, rows[0]);
         }
 
         /// <summary>Inserts an entity that is not Verified, else updates its row by key.</summary>
@@ -145,10 +145,8 @@ namespace Dot.StreamObject
             return map;
         }
 
-        private static EntityObject Fill(EntityObject entity, string[] names, object[] row)
+        private static EntityObject Fill(EntityObject entity, Dictionary<string, PropertyInfo> map, string[] names, object[] row)
         {
-            string table;
-            var map = Map(entity.GetType(), out table);
             PropertyInfo property;
             for (int i = 0; i < names.Length; i++)
             {
@@ -221,7 +219,7 @@ namespace Dot.StreamObject
     {
         internal readonly Type EntityType;
         private readonly string _Table;
-        private readonly Dictionary<string, PropertyInfo> _Map;
+        internal readonly Dictionary<string, PropertyInfo> Map;
         private readonly List<string> _Order = new List<string>();
         private Condition _Condition;
 
@@ -230,7 +228,7 @@ namespace Dot.StreamObject
         public CriteriaRetrieve(Type type)
         {
             EntityType = type;
-            _Map = StreamContext.Map(type, out _Table);
+            Map = StreamContext.Map(type, out _Table);
         }
 
         public Condition NewCondition()
@@ -247,9 +245,8 @@ namespace Dot.StreamObject
         internal string Column(string name)
         {
             string column = name.Substring(name.IndexOf('.') + 1);
-            PropertyInfo property;
-            if (!_Map.TryGetValue(column, out property)) throw new ArgumentException("No column " + name + " in " + _Table);
-            return _Map.Keys.First(k => string.Equals(k, column, StringComparison.OrdinalIgnoreCase));
+            if (!Map.ContainsKey(column)) throw new ArgumentException("No column " + name + " in " + _Table);
+            return column;
         }
 
         internal string Sql(List<object> values)
