@@ -82,6 +82,7 @@ namespace Ixlelin.UserPanel
                 objCondition.Equals("REGN_CODE", _Entity.REGN_CODE);
                 _DataPermission.TABLE_NAME = "REGNCDM"; 
                 _DataPermission.AccessCondition(objCondition);                                    
+                _DataPermission.TABLE_NAME = "FORWTBM";
                 objEntityContainer = Trans.RetrieveEntitys(objRetrieveEntity);
                 if (objEntityContainer.Count == 0)
                 {                
@@ -170,7 +171,7 @@ namespace Ixlelin.UserPanel
             
             QueryRows query = new QueryRows(Trans);
             query.CommandText = oZZQLite.SQLStatement;
-            query.Top = 10;
+            query.Top = oSQLStatement.Restrict;
             query.Open();
             
             Wxf wxf = new Wxf();

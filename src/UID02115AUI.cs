@@ -259,8 +259,7 @@ namespace Ixlelin.UserPanel
 		        ZZTrace.Debug (ZFILE_NAME, "Process");
             }
             catch (LogisticException ex) {
-                // Business exceptions are shown to the user. Other exceptions are only logged and
-                // then rolled back.
+                // Every exception is shown to the user, logged and rolled back.
                 _UID02115AV.Exceptions.Add(ex);
                 ZZTrace.Error (ZFILE_NAME, ex);
                 try {
@@ -271,6 +270,7 @@ namespace Ixlelin.UserPanel
                 }
             }
             catch (Exception ex) {
+                _UID02115AV.Exceptions.Add(new LogisticException("UID02115A", "SystemError", ex.Message));
                 ZZTrace.Error (ZFILE_NAME, ex);
                 try {
                     Trans.RollBack ();

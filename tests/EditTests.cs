@@ -91,6 +91,15 @@ namespace Backend.Tests
             Assert.Equal("Name A1", Scalar("SELECT FORW_NAME01 FROM FORWTBM WHERE FORW_CODE = 'A1'"));
             Assert.Equal("3", Scalar("SELECT COUNT(*) FROM FORWTBM"));
 
+            // A database error is shown too, and the form stays in ADDNEW.
+            Sql("CREATE TRIGGER NO_SPACE BEFORE INSERT ON FORWTBM BEGIN SELECT RAISE(ABORT, 'disk is full'); END");
+            page = Add("X9", "Xray", "R1");
+            Assert.Contains("UID02115A SystemError", Exceptions(page));
+            Assert.Contains("disk is full", Exceptions(page));
+            Assert.Equal("ADDNEW", Fields(page)["ZZVIEW_STATUS_CODE"]);
+            Assert.Equal("3", Scalar("SELECT COUNT(*) FROM FORWTBM"));
+            Sql("DROP TRIGGER NO_SPACE");
+
             page = Post(Post(Show("B2"), "EDIT", "UPDATE"), "SAVE", "VIEW", "Txt_FORWTBM_FORW_NAME01=");
             Assert.Contains("FORW_NAME01 DataMiss", Exceptions(page));
             Assert.Equal("Name B2", Scalar("SELECT FORW_NAME01 FROM FORWTBM WHERE FORW_CODE = 'B2'"));

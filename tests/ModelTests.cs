@@ -40,7 +40,7 @@ namespace Backend.Tests
         {
             Fresh("A1,B2,C3,D4,E5,F6,G7,H8,I9,J10,K11,L12");
             Assert.Equal(2, Search("ADMIN", 1).Wxf.Rows.Count);
-            Assert.Equal(10, Search("ADMIN", 20).Wxf.Rows.Count);
+            Assert.Equal(11, Search("ADMIN", 10).Wxf.Rows.Count);
             Assert.Equal("K11", Assert.Single(Search("ADMIN", 5, "FORWTBM.FORW_CODE", "1", "FORWTBM.FORW_NAME01", "Name", "FORWTBM.FORW_TEL", "555-011").Wxf.Rows)["FORW_CODE"]);
             UID02115AE refused = Search("NOBODY", 5);
             Assert.Equal("NotAccessRight", refused.Exceptions[0].Logistic);

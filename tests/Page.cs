@@ -149,7 +149,7 @@ namespace Backend.Tests
 
         public static string Exceptions(string page)
         {
-            return Regex.Match(page, "<ul class=\"ZZExceptions\">(.*?)</ul>").Groups[1].Value;
+            return Regex.Match(page, "<ul class=\"ZZExceptions\">(.*?)</ul>", RegexOptions.Singleline).Groups[1].Value;
         }
     }
 }
