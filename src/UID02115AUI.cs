@@ -206,7 +206,8 @@ namespace Ixlelin.UserPanel
 		    // CONTROLLER CALL M
 		    UID02115AE _XData = _UID02115AM.Delete (_UID02115AV.Entity);
 		    if (_XData.Exceptions.Count == 0) {
-		        // Re-reads after the delete so the view does not keep showing the removed record.
+		        // Re-reads after the delete so the view shows the next record in place of the removed
+		        // one; with no next record the view keeps the removed one.
 		        // The view status is set after that retrieve, because OnRetrieve replaces the
 		        // entity only on "Verified".
 		        Trans.Commit ();
@@ -215,7 +216,8 @@ namespace Ixlelin.UserPanel
 		        _UID02115AV.ZZVIEW_STATUS_CODE = _UID02115AV.ZZEventStatus;
 		        _UID02115AV.ZZVIEW_STAGEU_CODE = _UID02115AV.ZZEventStage;
 		    }
-		    // These are the delete's exceptions; any from the re-read are overwritten.
+		    // The re-read works on the same entity, so its exceptions (DataEOF after the last
+		    // record) are shown with the delete's.
 		    _UID02115AV.Exceptions = _XData.Exceptions;
         }
 
