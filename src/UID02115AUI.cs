@@ -293,7 +293,6 @@ namespace Ixlelin.UserPanel
             _UID02115AV.OnInit (objHttpContext);
 
             DbName = _UID02115AV.DbName;
-            DbName = _UID02115AV.DbName;
             ZZEventArgs = _UID02115AV.ZZEventArgs;
             ZZVIEW_STATUS_CODE = _UID02115AV.ZZVIEW_STATUS_CODE;
             _UID02115AM.ZZLOGON_ID = _UID02115AV.ZZLOGON_ID;
