@@ -368,7 +368,7 @@ namespace Ixlelin.UserPanel
             } 
             else 
             {            
-                FORWTBMEntity objEntity = (FORWTBMEntity)entitysResult[0];  
+                FORWTBMEntity objEntity = entitysResult[0];  
                 ZZTrace.IXLELIN_DEBUG_LOG = true;
        	
                 _Entity.FORW_CODE = objEntity.FORW_CODE; 
