@@ -228,8 +228,7 @@ namespace Ixlelin.UserPanel
             _WebOption.VIEW_STATUS_CODE = "VIEW";
             // Defaults to YES when the setting is absent. When on, the "any column" choice is
             // added first, so it becomes the first entry of the quick-search list.
-            bool visible = objZZSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
-            if (visible)
+            if (objZZSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES"))
             {
                 _WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption(UID_CODE, "lbl_ZZLOOKUP_ANY_COLUMN"));
                 // With the any-column choice present, the option list is switched to HIDDEN
@@ -567,7 +566,6 @@ namespace Ixlelin.UserPanel
             oXForm.AuthObject(objFORWTBM_XUID_CODE);
 
 
-			_Captions.Caption(UID_CODE,"lbl_XUID_CODE");
             // Dependencies are processed after all controls, including custom fields, are on the
             // form, so rules can refer to any of them.
             objXDepend.Process();
